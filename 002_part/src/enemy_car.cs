@@ -101,6 +101,23 @@ public class enemy_car : MonoBehaviour
 			CurrentGear = AppropriateGear;
 		}
 	}
+	/// <summary>
+	/// checkpoints sends this at the player's finish.
+	/// </summary>
+	public virtual void stopSound()
+	{
+		audio.Stop();
+	}
+	/// <summary>
+	/// ckp_enemy sends this at this car's finish: it stops driving, and StopCar freezes it a second
+	/// later.
+	/// </summary>
+	public virtual void GameOver(int carNum)
+	{
+		is_car_start = false;
+		FrontLeftWheel.motorTorque = 0;
+		FrontRightWheel.motorTorque = 0;
+	}
 	public virtual bool IsMobile()
 	{
 		if (Application.platform == RuntimePlatform.Android)
