@@ -28,6 +28,7 @@ public class AllGUI : MonoBehaviour
 				}
 			});
 		}
+		StartCoroutine(ShowAds());
 	}
 	IEnumerator ShowAds(){
 			yield return new WaitForSeconds (1.5f);

@@ -29,7 +29,7 @@ public class CarSelect : MonoBehaviour {
 
         // The saved index is used without a range check, so it must be below both cars.Length and
         // carPrice.Length.
-        index = PlayerPrefs.GetInt("finalcar", 0);
+        index = PlayerPrefs.GetInt("car", 0);
 
         checkLock();
         prevCar = Instantiate(cars[index] , pos.position , pos.rotation);
@@ -127,7 +127,7 @@ public class CarSelect : MonoBehaviour {
         {
 
             index++;
-            PlayerPrefs.SetInt("finalcar", index);
+            PlayerPrefs.SetInt("car", index);
             // The old model is destroyed before the new one is spawned, so only one car is in the
             // garage at a time.
             Destroy(prevCar);
@@ -142,7 +142,7 @@ public class CarSelect : MonoBehaviour {
         if (index > 0)
         {
             index--;
-            PlayerPrefs.SetInt("finalcar", index);
+            PlayerPrefs.SetInt("car", index);
             Destroy(prevCar);
             prevCar = Instantiate(cars[index], pos.position, pos.rotation);
             checkLock();

@@ -209,8 +209,6 @@ public class ManuButtons : MonoBehaviour {
                 pauseWindow.SetActive(false);
                 Time.timeScale = 1;
                 playSound();  
-                // Picks the scene from the "car" key, not from the "finalcar" key set in the
-                // garage.
                 int car3 = PlayerPrefs.GetInt("car", 0);
                 if (car3 == 0)
                 {
