@@ -42,7 +42,7 @@ namespace UnityEngine
 		public static int loadedLevel { get; private set; }
 		public static int loadCount { get; private set; }
 		public static string openedURL { get; private set; }
-		public static bool quitAsked { get; private set; }
+		public static bool quitAsked;
 
 		internal static void Reset()
 		{
