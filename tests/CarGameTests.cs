@@ -97,6 +97,12 @@ public class CarGameTests : SceneTest
 		Assert.Equal("garage", Application.loadedLevelName);
 		Assert.Equal(5, PlayerPrefs.GetInt("socre"));
 		Assert.Equal("4", counted.text.text);
+		var manuu = Button<ManuuButtons>(Make("manuu"));
+		manuu.buttonClick = manuu.audio;
+		manuu.text = counted.text;
+		Click(manuu);
+		Assert.Equal(6, PlayerPrefs.GetInt("socre"));
+		Assert.Equal("5", manuu.text.text);
 		Click(Manu(ManuButtons.HomeUIBtn.SelectLevel));
 		Assert.Equal("level", Application.loadedLevelName);
 		Click(Manu(ManuButtons.HomeUIBtn.BackHome));

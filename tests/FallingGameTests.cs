@@ -257,10 +257,32 @@ public class FallingGameTests : SceneTest
 		Assert.True(enemy.audio.isPlaying);
 		Assert.True(enemy.GetComponent<Animator>().GetBool("isdeal"));
 		Assert.False(enemy.collider2D);
+		PlayerPrefs.SetString("isGravity", "ture");
+		Input.acceleration = new Vector3(0.1f, 0, 0);
+		player.rigidbody2D.velocity = Vector2.zero;
+		Host.Step();
+		Assert.Equal(0.73f * 3, player.rigidbody2D.velocity.x, 3);
 		Host.Run(10);
 		Assert.False(player.Protection.activeSelf);
 		Assert.False(player.GetComponent<TrailRenderer>().enabled);
 		Assert.Same(player.audioClip[2], player.audio.clip);
+	}
+
+	[Fact]
+	public void TheDeathLineKillsButEnemiesDoNotWhileShielded()
+	{
+		var player = Player();
+		var enemy = Add<BoxCollider2D>(Make("bird", "Enemy"));
+		var line = Add<BoxCollider2D>(Make("dealLine"));
+		var strong = Add<BoxCollider2D>(Make("Strong(Clone)"));
+		Wake();
+		player.SendMessage("OnTriggerEnter2D", strong);
+		player.SendMessage("OnCollisionEnter2D", new Collision2D(enemy));
+		Assert.False(player.isDeal);
+		player.SendMessage("OnTriggerEnter2D", line);
+		Assert.True(player.isDeal);
+		Assert.True(player.GetComponent<Animator>().GetBool("Deal"));
+		Assert.Same(player.audioClip[0], player.audio.clip);
 	}
 
 	[Fact]
