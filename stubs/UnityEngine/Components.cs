@@ -15,8 +15,6 @@ namespace UnityEngine
 
 	public class Texture2D : Object
 	{
-		public Texture2D() { }
-		public Texture2D(int width, int height) { }
 	}
 
 	public class AudioClip : Object { }
@@ -59,14 +57,12 @@ namespace UnityEngine
 
 		public void SetFloat(string name, float value) { floats[name] = value; }
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public float GetFloat(string name) { return floats.TryGetValue(name, out var value) ? value : 0f; }
 		public bool GetBool(string name) { return bools.TryGetValue(name, out var value) && value; }
 	}
 
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		[NonSerialized] readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 
 		public Material(string name)
 		{
@@ -79,9 +75,9 @@ namespace UnityEngine
 			color = source.color;
 		}
 
+		/// <summary>Only the main colour, "_Color", is kept.</summary>
 		public void SetColor(string propertyName, Color value)
 		{
-			colors[propertyName] = value;
 			if (propertyName == "_Color")
 			{
 				color = value;
@@ -208,7 +204,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 
 		public Rigidbody attachedRigidbody { get { return gameObject.rigidbody; } }
 	}
@@ -229,7 +224,6 @@ namespace UnityEngine
 	public class Collider2D : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 
 	public class BoxCollider2D : Collider2D

@@ -28,7 +28,7 @@ namespace UnityEngine
 		public static void DeleteAll() { prefs.Clear(); }
 	}
 
-	public enum RuntimePlatform { WindowsEditor, WindowsPlayer, WindowsWebPlayer, Android, IPhonePlayer }
+	public enum RuntimePlatform { WindowsPlayer, Android }
 
 	/// <summary>There are no scene files: LoadLevel records the scene asked for, and the host builds what it holds.</summary>
 	public static class Application
@@ -87,7 +87,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, C, Escape, Space, Return }
+	public enum KeyCode { None, C, Escape }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 

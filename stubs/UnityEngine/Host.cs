@@ -20,7 +20,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		internal static double time;
 		static double fixedTime;
-		public static int frameCount { get; private set; }
+		static int frameCount;
 
 		/// <summary>Runs one frame of dt seconds (scaled by Time.timeScale).</summary>
 		public static void Step(float dt = 0.02f)
