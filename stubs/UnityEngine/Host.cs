@@ -95,9 +95,10 @@ namespace UnityEngine
 		/// <summary>Destroys every object of the scene, as loading another scene does.</summary>
 		public static void Clear()
 		{
-			foreach (var go in objects.ToArray())
+			foreach (var go in objects)
 			{
 				go.destroyed = true;
+				go.components.ForEach(c => c.destroyed = true);
 			}
 			objects.Clear();
 			routines.Clear();

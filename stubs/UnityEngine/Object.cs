@@ -27,7 +27,7 @@ namespace UnityEngine
 		/// <summary>Copies a GameObject, its children and its components' fields into a new active object.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			var source = original as GameObject ?? ((Component)original).gameObject;
+			var source = (GameObject)original;
 			var map = new Dictionary<Object, Object>();
 			var copy = CloneTree(source, null, map);
 			foreach (var pair in map)
