@@ -13,8 +13,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> routines = new List<Coroutine>();
-		static readonly List<KeyValuePair<MonoBehaviour, string>> invokes = new List<KeyValuePair<MonoBehaviour, string>>();
-		static readonly List<double> invokeTimes = new List<double>();
+		static readonly List<(MonoBehaviour behaviour, string method, double due)> invokes = new List<(MonoBehaviour, string, double)>();
 		static readonly Dictionary<Object, double> timedDestroys = new Dictionary<Object, double>();
 		static readonly List<Object> pendingDestroys = new List<Object>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
@@ -48,14 +47,13 @@ namespace UnityEngine
 			Each("Update");
 			for (var i = 0; i < invokes.Count; i++)
 			{
-				if (invokeTimes[i] <= time + 1e-6)
+				var invoke = invokes[i];
+				if (invoke.due <= time + 1e-6)
 				{
-					var invoke = invokes[i];
-					invokes.RemoveAt(i);
-					invokeTimes.RemoveAt(i--);
-					if (invoke.Key)
+					invokes.RemoveAt(i--);
+					if (invoke.behaviour)
 					{
-						Call(invoke.Key, FindMethod(invoke.Key.GetType(), invoke.Value), null);
+						Call(invoke.behaviour, FindMethod(invoke.behaviour.GetType(), invoke.method), null);
 					}
 				}
 			}
@@ -103,7 +101,6 @@ namespace UnityEngine
 			objects.Clear();
 			routines.Clear();
 			invokes.Clear();
-			invokeTimes.Clear();
 			timedDestroys.Clear();
 			pendingDestroys.Clear();
 		}
@@ -242,8 +239,7 @@ namespace UnityEngine
 
 		internal static void Schedule(MonoBehaviour behaviour, string methodName, float delay)
 		{
-			invokes.Add(new KeyValuePair<MonoBehaviour, string>(behaviour, methodName));
-			invokeTimes.Add(time + delay);
+			invokes.Add((behaviour, methodName, time + delay));
 		}
 
 		internal static void Destroy(Object obj, float delay)
