@@ -102,7 +102,7 @@ public class FallingGameTests : SceneTest
 	}
 
 	[Fact]
-	public void F3_BannerShowsAfterStartAndStartGameHidesItAndLoadsTheLevel()
+	public void F3_BannerShowsInTheMenuAndStartGameHidesItForTheLevel()
 	{
 		var start = Button("StartGame");
 		Wake();
@@ -113,6 +113,14 @@ public class FallingGameTests : SceneTest
 		Click(start, "OnMouseDown");
 		Assert.False(admob.bannerShown);
 		Assert.Equal("Level2", Application.loadedLevelName);
+		Object.Destroy(start.gameObject);
+		foreach (var name in new[] { "Pause", "Start", "Back", "Restart" })
+		{
+			Button(name);
+		}
+		Wake();
+		Host.Run(2);
+		Assert.False(admob.bannerShown);
 	}
 
 	[Fact]
@@ -393,6 +401,19 @@ public class FallingGameTests : SceneTest
 		Assert.True(enemy);
 		Host.Run(0.2f);
 		Assert.False(enemy);
+		// One held at the right cap is pushed back once it picks Run_left.
+		Application.LoadLevel("Start");
+		var runner = Add<Rigidbody2D>(Make("bird", "Enemy"));
+		Add<enemyAi>(runner.gameObject);
+		Wake();
+		var slowed = false;
+		for (var t = 0; t < 3000 && !slowed; t++)
+		{
+			runner.velocity = new Vector2(3, 0);
+			Host.Step();
+			slowed = runner.velocity.x < 3;
+		}
+		Assert.True(slowed);
 	}
 
 	[Fact]

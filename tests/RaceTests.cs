@@ -247,6 +247,20 @@ public class RaceTests : SceneTest
 		Assert.True(source.isPlaying);
 	}
 
+	[Theory]
+	[InlineData(1, true)]
+	[InlineData(0, false)]
+	public void R4_TheMusicFollowsTheSavedChoiceOnALaterLaunch(int saved, bool plays)
+	{
+		PlayerPrefs.SetInt("Music", saved);
+		var source = Add<AudioSource>(Make("Music"));
+		Add<bg_music>(source.gameObject);
+		var button = Make("MusicButton");
+		Add<btns_sound>(button, b => { b.Type = "Music"; b.btns_texture = new[] { new Texture2D(), new Texture2D() }; b.btns_gui = Add<GUITexture>(button); });
+		Wake();
+		Assert.Equal(plays, source.isPlaying);
+	}
+
 	PauseMenu Pause(sPause btn)
 	{
 		return Add<PauseMenu>(Make(btn.ToString()), p =>

@@ -28,7 +28,9 @@ public class AllGUI : MonoBehaviour
 				}
 			});
 		}
-		StartCoroutine(ShowAds());
+		if (gameObject.name == "StartGame") {
+			StartCoroutine(ShowAds());
+		}
 	}
 	IEnumerator ShowAds(){
 			yield return new WaitForSeconds (1.5f);

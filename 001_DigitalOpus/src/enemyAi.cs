@@ -96,9 +96,7 @@ public class enemyAi : MonoBehaviour {
 			if(!facingRight){
 				Flip();
 			}
-			// Only rightward speed is checked before pushing left, so the leftward cap comes from
-			// the clamp below.
-			if (rigidbody2D.velocity.x < maxSpeed) {			
+			if (rigidbody2D.velocity.x > -maxSpeed) {			
 				rigidbody2D.AddForce (Vector2.right * -100);
 			}
 			if (Mathf.Abs (rigidbody2D.velocity.x) > maxSpeed) {			
