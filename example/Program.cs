@@ -140,7 +140,6 @@ static class Program
 		{
 			var go = Make(name);
 			go.transform.parent = garage.transform;
-			go.AddComponent<AudioSource>();
 			return go;
 		}
 		ManuButtons Manu(GameObject go, ManuButtons.HomeUIBtn btns)
@@ -155,7 +154,7 @@ static class Program
 		{
 			b.carPrice = new[] { 0, 600 };
 			b.totalDoller = InGarage("money").AddComponent<GUIText>();
-			b.buttonClick = b.buySound = buy.audio;
+			b.buttonClick = b.buySound = buy.AddComponent<AudioSource>();
 		});
 		Add<CarSelect>(Make("Main Camera", "MainCamera"), s =>
 		{
@@ -168,7 +167,7 @@ static class Program
 			s.price = Make("price").AddComponent<GUIText>();
 			s.buyCar = buyCar;
 		});
-		var next = Add<CarArrow>(InGarage("next arrow"), a => { a.button = CarArrow.CarSelection.Next; a.buttonClick = a.audio; });
+		var next = Add<CarArrow>(InGarage("next arrow"), a => { a.button = CarArrow.CarSelection.Next; a.buttonClick = a.gameObject.AddComponent<AudioSource>(); });
 		var total = Add<TotalDollar>(InGarage("total"), t => t.totalDollar = t.gameObject.AddComponent<GUIText>());
 		var playGame = Manu(InGarage("play game"), ManuButtons.HomeUIBtn.PlayGame);
 		Wake();
@@ -299,8 +298,7 @@ static class Program
 		});
 		var rival = Add<ckp_enemy>(opponent, c => c.totalcheckpost = 4);
 		var lap = new GameObject("lap").AddComponent<GUIText>();
-		var gameOver = new GameObject("game over window");
-		gameOver.SetActive(false);
+		var gameOver = Hidden("game over window");
 		var gates = new GameObject[4];
 		for (var i = 0; i < gates.Length; i++)
 		{
