@@ -65,6 +65,7 @@ public class RaceTests : SceneTest
 	{
 		PlayerPrefs.SetInt("total_doller", 250);
 		PlayerPrefs.SetInt("simulation", 1);
+		PlayerPrefs.SetInt("currentcar", 1);
 		var next = Menu(Status.Next);
 		var home = Menu(Status.home, next);
 		var setting = Menu(Status.Setting, next);
@@ -77,8 +78,9 @@ public class RaceTests : SceneTest
 		Wake();
 		Assert.Equal("250$", setting.text_total_doller.text);
 		Assert.False(next.lock_car.activeSelf || next.buy_car.activeSelf || start.lock_car.activeSelf);
-		Assert.False(auto.auto.activeSelf);
-		Assert.True(auto.manual.activeSelf);
+		Assert.True(auto.auto.activeSelf);
+		Assert.False(auto.manual.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("currentcar"));
 		Click(next);
 		Assert.True(next.window_select_track.activeSelf);
 		Assert.False(next.window_select_car.activeSelf || next.window_select_setting.activeSelf);
@@ -88,12 +90,12 @@ public class RaceTests : SceneTest
 		Click(setting);
 		Assert.True(next.window_select_setting.activeSelf);
 		Assert.False(next.window_select_car.activeSelf);
-		Click(auto);
-		Assert.True(auto.auto.activeSelf);
-		Assert.Equal(1, PlayerPrefs.GetInt("simulation"));
 		Click(manual);
 		Assert.True(auto.manual.activeSelf);
 		Assert.Equal(0, PlayerPrefs.GetInt("simulation"));
+		Click(auto);
+		Assert.True(auto.auto.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("simulation"));
 		arrow_track.portion_no = 1;
 		Click(start);
 		Assert.True(start.loading.activeSelf);
@@ -344,6 +346,7 @@ public class RaceTests : SceneTest
 		var lap = gates[0].Lap;
 		Assert.Equal("0/1", lap.text);
 		gates[1].SendMessage("OnTriggerEnter", rival.collider);
+		gates[2].SendMessage("OnTriggerEnter", player.collider);
 		Assert.Equal(0, CarCheckpoint.ch_checkpoints);
 		foreach (var gate in new[] { 0, 1, 2 })
 		{

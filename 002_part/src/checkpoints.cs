@@ -33,6 +33,11 @@ public class checkpoints : MonoBehaviour
 		{
 			playerTransform = GameObject.FindGameObjectWithTag("Player").transform;
 		}
+		// Only the checkpoint expected next counts, so a repeated or skipped one changes nothing.
+		if (transform != ((CarCheckpoint)playerTransform.GetComponent(typeof(CarCheckpoint))).checkPointArray[CarCheckpoint.currentCheckpoint])
+		{
+			return;
+		}
 		// Advances until the last checkpoint. Passing the last one wraps back to 0. The lap
 		// counter increments when leaving checkpoint 0, so currentLap runs one ahead of laps
 		// completed.

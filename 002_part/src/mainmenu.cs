@@ -36,12 +36,12 @@ public class mainmenu : MonoBehaviour
 		{
 			text_total_doller.text = string.Empty + total_doller + "$";
 		}
-		// These values are reset on every menu load, so simulation is always 0 here and the
-		// auto/manual check below always shows manual.
-		PlayerPrefs.SetInt("accelrometer", 50);
-		PlayerPrefs.SetInt("total_laps", 3);
-		PlayerPrefs.SetInt("currentcar", 0);
-		PlayerPrefs.SetInt("simulation", 0);
+		// These values get their defaults only when missing, so the saved choices are kept and
+		// the auto/manual check below shows the saved mode.
+		PlayerPrefs.SetInt("accelrometer", PlayerPrefs.GetInt("accelrometer", 50));
+		PlayerPrefs.SetInt("total_laps", PlayerPrefs.GetInt("total_laps", 3));
+		PlayerPrefs.SetInt("currentcar", PlayerPrefs.GetInt("currentcar", 0));
+		PlayerPrefs.SetInt("simulation", PlayerPrefs.GetInt("simulation", 0));
 		if (btn == Status.simulation_auto)
 		{
 			if (PlayerPrefs.GetInt("simulation") == 1)
