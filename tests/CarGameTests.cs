@@ -96,13 +96,13 @@ public class CarGameTests : SceneTest
 		Click(counted);
 		Assert.Equal("garage", Application.loadedLevelName);
 		Assert.Equal(5, PlayerPrefs.GetInt("socre"));
-		Assert.Equal("4", counted.text.text);
+		Assert.Equal("5", counted.text.text);
 		var manuu = Button<ManuuButtons>(Make("manuu"));
 		manuu.buttonClick = manuu.audio;
 		manuu.text = counted.text;
 		Click(manuu);
 		Assert.Equal(6, PlayerPrefs.GetInt("socre"));
-		Assert.Equal("5", manuu.text.text);
+		Assert.Equal("6", manuu.text.text);
 		Click(Manu(ManuButtons.HomeUIBtn.SelectLevel));
 		Assert.Equal("level", Application.loadedLevelName);
 		Click(Manu(ManuButtons.HomeUIBtn.BackHome));
@@ -130,11 +130,21 @@ public class CarGameTests : SceneTest
 		Click(Play(ButtonPlay.HomeUIBtn.Level2));
 		Assert.Equal("SnowMountain", Application.loadedLevelName);
 		var restart = Manu(ManuButtons.HomeUIBtn.Restart);
-		Application.LoadLevel("mainmenu1");
 		Time.timeScale = 0;
 		Click(restart);
-		Assert.Equal("RacerCar", Application.loadedLevelName);
+		Assert.Equal("SnowMountain", Application.loadedLevelName);
+		Assert.Equal(4, Application.loadCount);
 		Assert.Equal(1, Time.timeScale);
+		var manuu = Button<ManuuButtons>(Make("restart"));
+		manuu.btns = ManuuButtons.HomeUIBtn.Restart;
+		manuu.buttonClick = manuu.audio;
+		manuu.pauseWindow = restart.pauseWindow;
+		Click(manuu);
+		Assert.Equal("SnowMountain", Application.loadedLevelName);
+		var replay = Play(ButtonPlay.HomeUIBtn.Restart);
+		replay.pauseWindow = restart.pauseWindow;
+		Click(replay);
+		Assert.Equal("SnowMountain", Application.loadedLevelName);
 		PlayerPrefs.SetInt("car", 0);
 		Click(Manu(ManuButtons.HomeUIBtn.Level2));
 		Assert.Equal("PoliceCity", Application.loadedLevelName);
@@ -376,6 +386,8 @@ public class CarGameTests : SceneTest
 		Assert.Equal(0.7f, clones[1].transform.localScale.z, 3);
 		Assert.All(clones, c => Assert.Equal(Color.blue, c.renderer.material.color));
 		Assert.Equal(Color.white, prefab.renderer.material.color);
+		Host.Run(2f);
+		Assert.True(cube.transform.forward.z < -0.1f);
 	}
 
 	[Fact]

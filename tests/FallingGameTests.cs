@@ -212,6 +212,11 @@ public class FallingGameTests : SceneTest
 		Host.Step();
 		Host.Step();
 		Assert.Equal(0.73f * 3, player.rigidbody2D.velocity.x, 3);
+		player.taunts = new[] { new AudioClip() };
+		player.tauntProbability = -1;
+		player.StartCoroutine(player.Taunt());
+		Host.Run(1.1f);
+		Assert.Same(player.taunts[0], player.audio.clip);
 	}
 
 	[Fact]

@@ -37,7 +37,7 @@ public class ButtonPlay : MonoBehaviour
 
 
     public HomeUIBtn btns;
-    bool is_sound_enabled;
+    bool is_sound_enabled = true;
     bool isActive = false;
 
     #region My codes
@@ -55,7 +55,7 @@ public class ButtonPlay : MonoBehaviour
 
     void Update()
     { 
-        if (Input.touchCount > 0)
+        if (IsMobile() && Input.touchCount > 0)
         {
             for (int i = 0; i < Input.touchCount; i++)
             {
@@ -71,6 +71,7 @@ public class ButtonPlay : MonoBehaviour
                     guiTexture.HitTest(touch.position))
                 {
 
+                    guiTexture.texture = normal_texture;
                     ActionUp();
                 }
 
@@ -224,16 +225,16 @@ public class ButtonPlay : MonoBehaviour
                  pauseWindow.SetActive(false);
                  Time.timeScale = 1;
                  playSound();
-                // The scene is chosen from the saved car index, as in PlayGame, rather than from
-                // the scene currently loaded.
+                // Either saved car reloads the scene currently loaded, so the second level
+                // restarts as itself.
                 int restart  = PlayerPrefs.GetInt("car", 0);
 				if(restart ==0)
                 {
-					Application.LoadLevel("PoliceCar");
+					Application.LoadLevel(Application.loadedLevel);
 				}
 				if(restart ==1)
                 {
-					Application.LoadLevel("RacerCar");
+					Application.LoadLevel(Application.loadedLevel);
 				}
                  break;
                
@@ -243,12 +244,12 @@ public class ButtonPlay : MonoBehaviour
    
     /// <summary>
     /// Counts Play presses under the key "socre", and any reader must use that exact spelling. The
-    /// label shows the count before the increment: stored 4 saves 5 and shows 4.
+    /// label shows the count saved: stored 4 saves 5 and shows 5.
     /// </summary>
     public void addScore()
     {
         int score = PlayerPrefs.GetInt("socre", 0);
-        PlayerPrefs.SetInt("socre",score+1);
+        PlayerPrefs.SetInt("socre",++score);
         text.text = score + string.Empty;
     }
    

@@ -25,9 +25,9 @@ public class BuyCar : MonoBehaviour {
 
    void Update() {
 
-       // On touch devices a press highlights and clicks, and release over the button buys; the
-       // mouse handlers below cover the other platforms.
-       if (Input.touchCount > 0) {
+       // On Android a press highlights and clicks, and release over the button buys; the mouse
+       // handlers below cover the other platforms.
+       if (IsMobile() && Input.touchCount > 0) {
            for (int i = 0; i < Input.touchCount; i++) {
                Touch touch = Input.GetTouch(i);
                if (touch.phase == TouchPhase.Began && guiTexture.HitTest(touch.position)) {
@@ -35,6 +35,7 @@ public class BuyCar : MonoBehaviour {
                    playSound();
                }
                if (touch.phase == TouchPhase.Ended && guiTexture.HitTest(touch.position)) {
+                   guiTexture.texture = normal_texture;
                    ActionUp();
                }
            }

@@ -41,7 +41,7 @@ public class CarArrow : MonoBehaviour {
 
         // Touch begin gives feedback and touch end over the same texture fires the action; a drag
         // off the button does nothing.
-        if (Input.touchCount > 0)
+        if (IsMobile() && Input.touchCount > 0)
         {
             for (int i = 0; i < Input.touchCount; i++)
             {
@@ -53,6 +53,7 @@ public class CarArrow : MonoBehaviour {
                 }
                 if (touch.phase == TouchPhase.Ended && guiTexture.HitTest(touch.position))
                 {
+                    guiTexture.texture = normal_texture;
                     ActionUp();
                 }
             }
@@ -60,8 +61,8 @@ public class CarArrow : MonoBehaviour {
     }
 
     /// <summary>
-    /// Mouse handlers are skipped only on Android, so other touch platforms may get both mouse and
-    /// touch events.
+    /// Mouse handlers are skipped only on Android, the one platform whose touches Update reads, so
+    /// each press arrives once.
     /// </summary>
     void OnMouseEnter() {
         if (!IsMobile()) {

@@ -17,8 +17,6 @@ public class CubeScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        Vector3 currentRotation = transform.eulerAngles;
-        currentRotation.x = currentRotation.x + angle * Time.deltaTime;
-        transform.eulerAngles = currentRotation;
+        transform.Rotate(angle * Time.deltaTime, 0, 0);
 	}
 }

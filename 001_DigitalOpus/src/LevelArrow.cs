@@ -41,7 +41,7 @@ public class LevelArrow : MonoBehaviour {
     void Update()
     {
 
-        if (Input.touchCount > 0)
+        if (IsMobile() && Input.touchCount > 0)
         {
             for (int i = 0; i < Input.touchCount; i++)
             {
@@ -53,6 +53,7 @@ public class LevelArrow : MonoBehaviour {
                 }
                 if (touch.phase == TouchPhase.Ended && guiTexture.HitTest(touch.position))
                 {
+                    guiTexture.texture = normal_texture;
                     ActionUp();
                 }
             }

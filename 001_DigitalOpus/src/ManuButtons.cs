@@ -15,7 +15,7 @@ public class ManuButtons : MonoBehaviour {
     public GameObject pauseWindow;
 
     public HomeUIBtn btns;
-    private bool is_sound_enabled;
+    private bool is_sound_enabled = true;
     private bool isActive;
 
 
@@ -56,7 +56,7 @@ public class ManuButtons : MonoBehaviour {
     void Update()
     {
 
-        if (Input.touchCount > 0) {
+        if (IsMobile() && Input.touchCount > 0) {
             for (int i = 0; i < Input.touchCount; i++)
             {
                 Touch touch = Input.GetTouch(i);
@@ -67,6 +67,7 @@ public class ManuButtons : MonoBehaviour {
                 }
                 if (touch.phase == TouchPhase.Ended && guiTexture.HitTest(touch.position))
                 {
+                    guiTexture.texture = normal_texture;
                     ActionUp();
                 }
             }
@@ -93,8 +94,6 @@ public class ManuButtons : MonoBehaviour {
     {
         if (!IsMobile())
         {
-            // is_sound_enabled is never set, so the selected texture is kept after the pointer
-            // leaves.
             if (!is_sound_enabled)
                 guiTexture.texture = selectr_texture;
             else
@@ -209,15 +208,17 @@ public class ManuButtons : MonoBehaviour {
                 pauseWindow.SetActive(false);
                 Time.timeScale = 1;
                 playSound();  
+                // Either saved car reloads the scene being played, so the second level restarts
+                // as itself.
                 int car3 = PlayerPrefs.GetInt("car", 0);
                 if (car3 == 0)
                 {
-                    Application.LoadLevel("PoliceCar");
+                    Application.LoadLevel(Application.loadedLevel);
                     
                 }
                 if (car3 == 1)
                 {
-                    Application.LoadLevel("RacerCar");
+                    Application.LoadLevel(Application.loadedLevel);
                     
                 }
                 break;
@@ -226,10 +227,9 @@ public class ManuButtons : MonoBehaviour {
 
     public void addScore()
     {     
-        // Adds one to the saved value but shows the value from before the increment, so the
-        // display lags one behind.
+        // Adds one to the saved value and shows the value saved.
         int score = PlayerPrefs.GetInt("socre",0);     
-        PlayerPrefs.SetInt("socre", score + 1);
+        PlayerPrefs.SetInt("socre", ++score);
         text.text = score + "";
     }
 }

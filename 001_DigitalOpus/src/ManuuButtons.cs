@@ -36,7 +36,7 @@ public class ManuuButtons : MonoBehaviour
 
 
     public HomeUIBtn btns;
-    bool is_sound_enabled;
+    bool is_sound_enabled = true;
     bool isActive = false;
 
     #region My codes
@@ -54,7 +54,7 @@ public class ManuuButtons : MonoBehaviour
 
     void Update()
     {
-        if (Input.touchCount > 0)
+        if (IsMobile() && Input.touchCount > 0)
         {
             for (int i = 0; i < Input.touchCount; i++)
             {
@@ -70,6 +70,7 @@ public class ManuuButtons : MonoBehaviour
                     guiTexture.HitTest(touch.position))
                 {
 
+                    guiTexture.texture = normal_texture;
                     ActionUp();
                 }
 
@@ -217,16 +218,16 @@ public class ManuuButtons : MonoBehaviour
                  pauseWindow.SetActive(false);
                  Time.timeScale = 1;
                  playSound();
-                // The scene comes from the saved car index, not from whichever scene is currently
-                // open.
+                // Either saved car reloads the scene that is open, so the second level restarts as
+                // itself.
                 int restart  = PlayerPrefs.GetInt("car", 0);
 				if(restart ==0)
                 {
-					Application.LoadLevel("PoliceCar");
+					Application.LoadLevel(Application.loadedLevel);
 				}
 				if(restart ==1)
                 {
-					Application.LoadLevel("RacerCar");
+					Application.LoadLevel(Application.loadedLevel);
 				}
                  break;
                
@@ -235,12 +236,12 @@ public class ManuuButtons : MonoBehaviour
     }
    
     /// <summary>
-    /// Stored 4 saves 5 and shows 4. The label trails the saved count by one.
+    /// Stored 4 saves 5 and shows 5. The label shows the saved count.
     /// </summary>
     public void addScore()
     {
         int score = PlayerPrefs.GetInt("socre", 0);
-        PlayerPrefs.SetInt("socre",score+1);
+        PlayerPrefs.SetInt("socre",++score);
         text.text = score + string.Empty;
     }
    

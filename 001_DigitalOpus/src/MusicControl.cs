@@ -57,12 +57,12 @@ public class MusicControl : MonoBehaviour
     void Update()
     {
 
-        if (Input.touchCount > 0)
+        if (IsMobile() && Input.touchCount > 0)
         {
             for (int i = 0; i < Input.touchCount; i++)
             {
                 Touch touch = Input.GetTouch(i);
-                // Update has no null check, so on touch devices a GUITexture is still needed.
+                // Update has no null check, so on Android a GUITexture is still needed.
                 if (touch.phase == TouchPhase.Began && guiTexture.HitTest(touch.position))
                 {
                     guiTexture.texture = select_texture;
@@ -133,8 +133,8 @@ public class MusicControl : MonoBehaviour
                 }
                 if(GMusic == 0)
                 {
-                    music.Play();
                     music.enabled = true;
+                    music.Play();
                     PlayerPrefs.SetInt("GMusic",1);
                     guiTexture.texture = normal_texture;
                 }

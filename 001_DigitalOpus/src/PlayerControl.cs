@@ -183,9 +183,9 @@ public class PlayerControl : MonoBehaviour
 	
 	int TauntRandom ()
 	{		
-		// Retries until a clip differs from the last one; with a single clip this never returns.
+		// Retries until a clip differs from the last one; a single clip is always chosen.
 		int i = Random.Range (0, taunts.Length);	
-		if (i == tauntIndex)
+		if (i == tauntIndex && taunts.Length > 1)
 			return TauntRandom ();
 		else
 			return i;

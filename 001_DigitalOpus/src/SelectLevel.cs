@@ -36,7 +36,7 @@ public class SelectLevel : MonoBehaviour {
 
     void Update()
     {
-        if (Input.touchCount > 0)
+        if (IsMobile() && Input.touchCount > 0)
         {
             for (int i = 0; i < Input.touchCount; i++)
             {
@@ -54,6 +54,7 @@ public class SelectLevel : MonoBehaviour {
                     guiTexture.HitTest(touch.position))
                 {
 
+                    guiTexture.texture = normal_texture;
                     ActionUp();
                 }
 

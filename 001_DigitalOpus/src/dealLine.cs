@@ -10,10 +10,9 @@ public class dealLine : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// The distance is read before the player check, so it runs even when player is null.
-		float dis = Vector3.Distance(player.transform.position, transform.position);                              // Pythagoras
-		
 		if(gameObject.name=="dealLine"&&player){
+			float dis = Vector3.Distance(player.transform.position, transform.position);                              // Pythagoras
+		
 			// Past 30 units above the player, the line snaps to 28 above so the chase restarts
 			// nearby.
 			if (dis>30) {

@@ -45,9 +45,8 @@ public class enemyAi : MonoBehaviour {
 	}
 	
 	int getRandom(int count) {		
-		// A new Random is seeded from the clock on each call, so enemies picking in the same tick
-		// can draw the same value.
-		return new System.Random().Next(count);		
+		// The engine's shared generator, so enemies picking in the same tick draw apart.
+		return Random.Range(0, count);		
 	}
 	
 	bool isAIthank() {

@@ -48,7 +48,7 @@ public class arrow_track : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		if (Input.touchCount > 0)
+		if (IsMobile() && Input.touchCount > 0)
 		{
 			var i = 0;
 			for (int count = Input.touchCount; i < count; i++)

@@ -45,7 +45,8 @@ namespace UnityEngine
 		/// <summary>The clip last played as a one-shot.</summary>
 		public AudioClip lastOneShot;
 
-		public void Play() { isPlaying = true; }
+		/// <summary>As in Unity, a disabled source does not start.</summary>
+		public void Play() { isPlaying = isPlaying || enabled; }
 		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
 	}
