@@ -228,11 +228,7 @@ public class ButtonPlay : MonoBehaviour
                 // Either saved car reloads the scene currently loaded, so the second level
                 // restarts as itself.
                 int restart  = PlayerPrefs.GetInt("car", 0);
-				if(restart ==0)
-                {
-					Application.LoadLevel(Application.loadedLevel);
-				}
-				if(restart ==1)
+				if(restart ==0 || restart ==1)
                 {
 					Application.LoadLevel(Application.loadedLevel);
 				}

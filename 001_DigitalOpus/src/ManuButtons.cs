@@ -211,12 +211,7 @@ public class ManuButtons : MonoBehaviour {
                 // Either saved car reloads the scene being played, so the second level restarts
                 // as itself.
                 int car3 = PlayerPrefs.GetInt("car", 0);
-                if (car3 == 0)
-                {
-                    Application.LoadLevel(Application.loadedLevel);
-                    
-                }
-                if (car3 == 1)
+                if (car3 == 0 || car3 == 1)
                 {
                     Application.LoadLevel(Application.loadedLevel);
                     
