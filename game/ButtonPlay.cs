@@ -162,26 +162,26 @@ public class ButtonPlay : MonoBehaviour
 				
 				// The saved "car" index picks the scene, and it is 0 when never saved. Values
 				// other than 0 or 1 load nothing and play no sound.
-				int  playGame = PlayerPrefs.GetInt ("car", 0);
-				if(playGame==0)
+				int  car = PlayerPrefs.GetInt ("car", 0);
+				if(car==0)
 				{
 					Application.LoadLevel("PoliceCar");
 					playSound();
 				}
-				if(playGame==1)
+				if(car==1)
 				{
 					Application.LoadLevel("RacerCar");
 					playSound();
 				}
             	break; 
 			case HomeUIBtn.Level1:
-				int  level1Play = PlayerPrefs.GetInt ("car", 0);
-				if(level1Play==0)
+				int  car1 = PlayerPrefs.GetInt ("car", 0);
+				if(car1==0)
 				{
 					Application.LoadLevel("PoliceCar");
 					playSound();
 				}
-				if(level1Play==1)
+				if(car1==1)
 				{
 					Application.LoadLevel("RacerCar");
 					playSound();
@@ -189,13 +189,13 @@ public class ButtonPlay : MonoBehaviour
 				break;
 			// Uses the same car index as Level1, but it maps to a different pair of scenes.
 			case HomeUIBtn.Level2:
-				int  level2Play = PlayerPrefs.GetInt ("car", 0);
-				if(level2Play==0)
+				int  car2 = PlayerPrefs.GetInt ("car", 0);
+				if(car2==0)
 				{
 					Application.LoadLevel("PoliceCity");
 					playSound();
 				}
-				if(level2Play==1)
+				if(car2==1)
 				{
 					Application.LoadLevel("SnowMountain");
 					playSound();
@@ -227,8 +227,8 @@ public class ButtonPlay : MonoBehaviour
                  playSound();
                 // Either saved car reloads the scene currently loaded, so the second level
                 // restarts as itself.
-                int restart  = PlayerPrefs.GetInt("car", 0);
-				if(restart ==0 || restart ==1)
+                int car3  = PlayerPrefs.GetInt("car", 0);
+				if(car3 ==0 || car3 ==1)
                 {
 					Application.LoadLevel(Application.loadedLevel);
 				}

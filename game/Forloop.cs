@@ -18,18 +18,18 @@ public class Forloop : MonoBehaviour {
 
         for (int i = 0; i < abc.Length; i++)
         {
-            GameObject ccc = (GameObject)Instantiate(abc[i], gameObject.transform.position, gameObject.transform.rotation);
-            Vector3 dddd = ccc.transform.localScale;
+            GameObject copy = (GameObject)Instantiate(abc[i], gameObject.transform.position, gameObject.transform.rotation);
+            Vector3 scale = copy.transform.localScale;
             // The first copy loses 0.1, the second 0.3 and the third 0.5 on each axis, so a unit
             // prefab gets negative scale from the sixth copy.
-            dddd.x= dddd.x- cubeScl.x;
-            dddd.y = dddd.y - cubeScl.y;
-            dddd.z = dddd.z - cubeScl.z;
+            scale.x= scale.x- cubeScl.x;
+            scale.y = scale.y - cubeScl.y;
+            scale.z = scale.z - cubeScl.z;
             cubeScl.x = cubeScl.x + 0.2f;
             cubeScl.y = cubeScl.y + 0.2f;
             cubeScl.z = cubeScl.z + 0.2f;
-            ccc.transform.localScale = dddd;
-            ccc.renderer.material.color = cloure;
+            copy.transform.localScale = scale;
+            copy.renderer.material.color = cloure;
         }
 	}
 }

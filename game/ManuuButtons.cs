@@ -159,39 +159,39 @@ public class ManuuButtons : MonoBehaviour
             case HomeUIBtn.PlayGame:
 				
 				// Scene 0 or 1 is chosen from the saved "car" index. Any other value does nothing.
-				int  playGame = PlayerPrefs.GetInt ("car", 0);
-				if(playGame==0)
+				int  car = PlayerPrefs.GetInt ("car", 0);
+				if(car==0)
 				{
 					Application.LoadLevel("PoliceCar");
 					playSound();
 				}
-				if(playGame==1)
+				if(car==1)
 				{
 					Application.LoadLevel("RacerCar");
 					playSound();
 				}
             	break; 
 			case HomeUIBtn.Level1:
-				int  level1Play = PlayerPrefs.GetInt ("car", 0);
-				if(level1Play==0)
+				int  car1 = PlayerPrefs.GetInt ("car", 0);
+				if(car1==0)
 				{
 					Application.LoadLevel("PoliceCar");
 					playSound();
 				}
-				if(level1Play==1)
+				if(car1==1)
 				{
 					Application.LoadLevel("RacerCar");
 					playSound();
 				}
 				break;
 			case HomeUIBtn.Level2:
-				int  level2Play = PlayerPrefs.GetInt ("car", 0);
-				if(level2Play==0)
+				int  car2 = PlayerPrefs.GetInt ("car", 0);
+				if(car2==0)
 				{
 					Application.LoadLevel("PoliceCity");
 					playSound();
 				}
-				if(level2Play==1)
+				if(car2==1)
 				{
 					Application.LoadLevel("SnowMountain");
 					playSound();
@@ -220,8 +220,8 @@ public class ManuuButtons : MonoBehaviour
                  playSound();
                 // Either saved car reloads the scene that is open, so the second level restarts as
                 // itself.
-                int restart  = PlayerPrefs.GetInt("car", 0);
-				if(restart ==0 || restart ==1)
+                int car3  = PlayerPrefs.GetInt("car", 0);
+				if(car3 ==0 || car3 ==1)
                 {
 					Application.LoadLevel(Application.loadedLevel);
 				}

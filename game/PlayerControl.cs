@@ -14,7 +14,7 @@ public class PlayerControl : MonoBehaviour
 	[HideInInspector]
 	public bool jump = false;				// Condition for whether the player should jump.
 	int tauntIndex;						// The index of the taunts array indicating the most recent taunt.
-	float i;
+	float touchAxis;
 	public GameObject BoxGUI;
 	public GameObject PauseButton;
 	Transform groundCheck;
@@ -115,42 +115,42 @@ public class PlayerControl : MonoBehaviour
 			
 			if (Input.touchCount > 0) {
 				
-				// Holding the right half ramps i up by 0.1 per physics step toward about 1, the
-				// left half toward about -1; releasing resets it to 0.
+				// Holding the right half ramps touchAxis up by 0.1 per physics step toward about 1,
+				// the left half toward about -1; releasing resets it to 0.
 				if (Input.GetTouch (0).position.x > Screen.width / 2) {					
-					if (i < 0.99f) {
-						i += 0.1f;
+					if (touchAxis < 0.99f) {
+						touchAxis += 0.1f;
 					}
 				} else {					
-					if (i > -0.99f) {
-						i -= 0.1f;
+					if (touchAxis > -0.99f) {
+						touchAxis -= 0.1f;
 					}
 				}
 			} else {
-				i = 0;
+				touchAxis = 0;
 			}
 			
-			anim.SetFloat ("Speed", Mathf.Abs (i));
+			anim.SetFloat ("Speed", Mathf.Abs (touchAxis));
 			if(isProtection){
-				if (i * rigidbody2D.velocity.x < maxSpeed) {
-					rigidbody2D.AddForce (Vector2.right * i * moveForce*3);
+				if (touchAxis * rigidbody2D.velocity.x < maxSpeed) {
+					rigidbody2D.AddForce (Vector2.right * touchAxis * moveForce*3);
 				}
 			}else{
 
-				if (i * rigidbody2D.velocity.x < maxSpeed) {
-					rigidbody2D.AddForce (Vector2.right * i * moveForce);
+				if (touchAxis * rigidbody2D.velocity.x < maxSpeed) {
+					rigidbody2D.AddForce (Vector2.right * touchAxis * moveForce);
 				}
 			}
 			if (Mathf.Abs (rigidbody2D.velocity.x) > maxSpeed) {
 				rigidbody2D.velocity = new Vector2 (Mathf.Sign (rigidbody2D.velocity.x) * maxSpeed, rigidbody2D.velocity.y);
 			}
 			// If the input is moving the player right and the player is facing left...
-			if (i > 0 && !facingRight) {
+			if (touchAxis > 0 && !facingRight) {
 				// ... flip the player.
 				Flip ();
 			}  
 			// Otherwise if the input is moving the player left and the player is facing right...  
-			else if (i < 0 && facingRight) {
+			else if (touchAxis < 0 && facingRight) {
 				// ... flip the player.
 				Flip ();
 			}
