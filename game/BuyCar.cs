@@ -19,8 +19,7 @@ public class BuyCar : MonoBehaviour {
    void Start() {
        // Needs a GameObject named "Main Camera" carrying CarSelect, or later calls fail.
        carScript = GameObject.Find("Main Camera").GetComponent <CarSelect>();
-       int totalDolers = PlayerPrefs.GetInt("total_doller",0);
-       totalDoller.text = totalDolers+"";
+       totalDoller.text = PlayerPrefs.GetInt("total_doller",0)+"";
     }
 
    void Update() {

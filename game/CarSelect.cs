@@ -24,8 +24,7 @@ public class CarSelect : MonoBehaviour {
 
 	void Start () {
 
-        int totalDolers = PlayerPrefs.GetInt("total_doller", 0);
-        totalDoller.text = totalDolers+"";
+        totalDoller.text = PlayerPrefs.GetInt("total_doller", 0)+"";
 
         // The saved index is used without a range check, so it must be below both cars.Length and
         // carPrice.Length.

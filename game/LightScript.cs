@@ -6,16 +6,14 @@ public class LightScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        GameObject tem = GameObject.Find("Cube");
-        tr = tem.GetComponent<Transform>();
+        tr = GameObject.Find("Cube").GetComponent<Transform>();
 	}
 	
 	// Update is called once per frame
 	void Update () {
 
-        float rotation = tr.eulerAngles.x;
-        Vector3 currentTransform = transform.eulerAngles;
-        currentTransform.y = rotation;
-        transform.eulerAngles = currentTransform;
+        Vector3 angles = transform.eulerAngles;
+        angles.y = tr.eulerAngles.x;
+        transform.eulerAngles = angles;
 	}
 }

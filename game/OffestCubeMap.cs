@@ -11,7 +11,6 @@ public class OffestCubeMap : MonoBehaviour {
     float offset = 1;
 	// Use this for initialization
 	void Start () {
-        int k = x.Length;
         for(int i = 0 ; i < x.Length ; i ++ )
             x[i].SetActive(false);
     

@@ -23,6 +23,6 @@ public class Rotaion : MonoBehaviour {
 
 
         
-        transform.RotateAround(point, new Vector3(0, 1, 0), 1 * Time.deltaTime * speed);
+        transform.RotateAround(point, Vector3.up, 1 * Time.deltaTime * speed);
 	}
 }

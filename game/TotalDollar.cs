@@ -5,8 +5,7 @@ public class TotalDollar : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // Read once at start. Shows 0 when "total_doller" was never saved.
-        int score = PlayerPrefs.GetInt("total_doller");
-        totalDollar.text = score + string.Empty;
+        totalDollar.text = PlayerPrefs.GetInt("total_doller") + string.Empty;
 	}
 	
 	// Update is called once per frame

@@ -59,8 +59,7 @@ public class enemyAi : MonoBehaviour {
 	}
 	
 	void  AIthankEnemyState(int count) {
-		int a= getRandom(count);
-		switch((a)) {			
+		switch (getRandom(count)) {			
 		case 0:
 			setEmemyState(normal);
 			break;
@@ -78,7 +77,7 @@ public class enemyAi : MonoBehaviour {
 			return;
 		}
 		state = newState;		
-		switch((state)) {
+		switch (state) {
 				
 		case Run_left:			
 			
@@ -90,7 +89,7 @@ public class enemyAi : MonoBehaviour {
 	}
 	
 	void  UpdateEmenyState() {		
-		switch((state)) {			
+		switch (state) {			
 		case Run_left:
 			if(!facingRight){
 				Flip();
