@@ -8,8 +8,8 @@ public class StrongScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Calling this every frame keeps pushing the timed destroy back, so the object lasts 10
-		// seconds from its last Update.
+		// Requested every frame, but the first request stands, so the object goes 10 seconds
+		// after its first Update.
 		Destroy(gameObject,10);
 		transform.Rotate(0,0,2);
 	}

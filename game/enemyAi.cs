@@ -24,8 +24,8 @@ public class enemyAi : MonoBehaviour {
 		if(Application.loadedLevelName=="Start"){
 			return;
 		}else{
-			// Outside the "Start" scene the timed destroy is requested every frame, so it keeps
-			// getting pushed back.
+			// Outside the "Start" scene the timed destroy is requested every frame; the first
+			// request stands, so the enemy goes 10 seconds after its first Update.
 			Destroy(gameObject,10);	
 		}
 	}	
