@@ -50,8 +50,7 @@ public class PauseMenu : MonoBehaviour
 	{
 		if (IsMobile() && Input.touchCount > 0)
 		{
-			var i = 0;
-			for (int count = Input.touchCount; i < count; i++)
+			for (var i = 0; i < Input.touchCount; i++)
 			{
 				var touch = Input.GetTouch(i);
 				if (touch.phase == TouchPhase.Began && guiTexture.HitTest(touch.position))
@@ -104,8 +103,7 @@ public class PauseMenu : MonoBehaviour
 	public virtual IEnumerator ActionUp()
 	{
 		{
-			var pressed = btn;
-			switch (pressed)
+			switch (btn)
 			{
 				case sPause.Home:
 				{
@@ -132,8 +130,7 @@ public class PauseMenu : MonoBehaviour
 					Time.timeScale = 1;
 					// Falls back to "level_1" when no level has been stored yet. mainmenu stores
 					// the level name on Start.
-					var level = PlayerPrefs.GetString("current_level", "level_1");
-					Application.LoadLevel(level);
+					Application.LoadLevel(PlayerPrefs.GetString("current_level", "level_1"));
 					break;
 				}
 				case sPause.home:

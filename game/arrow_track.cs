@@ -50,8 +50,7 @@ public class arrow_track : MonoBehaviour
 	{
 		if (IsMobile() && Input.touchCount > 0)
 		{
-			var i = 0;
-			for (int count = Input.touchCount; i < count; i++)
+			for (var i = 0; i < Input.touchCount; i++)
 			{
 				var touch = Input.GetTouch(i);
 				// The pressed texture shows on touch down, but the action fires only when the
@@ -100,8 +99,7 @@ public class arrow_track : MonoBehaviour
 	public virtual void ActionUp()
 	{
 		{
-			var pressed = btn;
-			switch (pressed)
+			switch (btn)
 			{
 				case Arrow_track.Next:
 				{

@@ -64,8 +64,7 @@ public class btns_sound : MonoBehaviour
 	{
 		if (IsMobile() && Input.touchCount > 0)
 		{
-			var i = 0;
-			for (int count = Input.touchCount; i < count; i++)
+			for (var i = 0; i < Input.touchCount; i++)
 			{
 				var touch = Input.GetTouch(i);
 				if (touch.phase == TouchPhase.Began && guiTexture.HitTest(touch.position))

@@ -64,10 +64,9 @@ public class checkpoints : MonoBehaviour
 		{
 			GameObject.FindGameObjectWithTag("Player").SendMessage("setscore");
 			window_gameovar.active = true;
-			var i = 0;
 			// Exactly three opponents are expected. cars must have at least 3 slots, but a slot
 			// may be null.
-			for (int count = 3; i < count; i++)
+			for (var i = 0; i < 3; i++)
 			{
 				if (cars[i] != null)
 				{
@@ -82,20 +81,17 @@ public class checkpoints : MonoBehaviour
 	/// </summary>
 	public virtual void visualAid()
 	{
-		var trans = default(Transform);
-		var t = 0;
-		for (var checkPointArray = ((CarCheckpoint)playerTransform.GetComponent(typeof(CarCheckpoint))).checkPointArray; t < checkPointArray.Length; t++)
+		var checkPointArray = ((CarCheckpoint)playerTransform.GetComponent(typeof(CarCheckpoint))).checkPointArray;
+		for (var t = 0; t < checkPointArray.Length; t++)
 		{
-			trans = checkPointArray[t];
-			var alpha = 0.2f;
+			var trans = checkPointArray[t];
 			var color = trans.renderer.material.color;
-			color.a = alpha;
+			color.a = 0.2f;
 			trans.renderer.material.color = color;
 		}
-		var currentAlpha = 0.8f;
-		var currentColor = ((CarCheckpoint)playerTransform.GetComponent(typeof(CarCheckpoint))).checkPointArray[CarCheckpoint.currentCheckpoint].renderer.material.color;
-		currentColor.a = currentAlpha;
-		((CarCheckpoint)playerTransform.GetComponent(typeof(CarCheckpoint))).checkPointArray[CarCheckpoint.currentCheckpoint].renderer.material.color = currentColor;
+		var currentColor = checkPointArray[CarCheckpoint.currentCheckpoint].renderer.material.color;
+		currentColor.a = 0.8f;
+		checkPointArray[CarCheckpoint.currentCheckpoint].renderer.material.color = currentColor;
 	}
 	public virtual void Main()
 	{

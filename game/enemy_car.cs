@@ -29,7 +29,7 @@ public class enemy_car : MonoBehaviour
 		// Lowering the centre of mass to y = -1 reduces rollover.
 		centerOfMass.y = -1;
 		rigidbody.centerOfMass = centerOfMass;
-		for (var abc = 0;abc <= start_no + 3;abc++)
+		for (var i = 0;i <= start_no + 3;i++)
 		{
 			yield return new WaitForSeconds(1);
 		}
@@ -68,8 +68,7 @@ public class enemy_car : MonoBehaviour
 		{
 			AppropriateGear = CurrentGear;
 			{
-				var gears = GearRatio;
-				for (var i = 0; i < gears.Length; i++)
+				for (var i = 0; i < GearRatio.Length; i++)
 				{
 					{
 						if (FrontLeftWheel.rpm * GearRatio[i] < MaxEngineRPM)
@@ -86,8 +85,7 @@ public class enemy_car : MonoBehaviour
 		{
 			AppropriateGear = CurrentGear;
 			{
-				var gears = GearRatio;
-				for (var i = gears.Length - 1; i >= 0; i--)
+				for (var i = GearRatio.Length - 1; i >= 0; i--)
 				{
 					{
 						if (FrontLeftWheel.rpm * GearRatio[i] > MinEngineRPM)

@@ -76,8 +76,7 @@ public class mainmenu : MonoBehaviour
 	{
 		if (IsMobile() && Input.touchCount > 0)
 		{
-			var i = 0;
-			for (int count = Input.touchCount; i < count; i++)
+			for (var i = 0; i < Input.touchCount; i++)
 			{
 				var touch = Input.GetTouch(i);
 				if (touch.phase == TouchPhase.Began && guiTexture.HitTest(touch.position))
@@ -131,8 +130,7 @@ public class mainmenu : MonoBehaviour
 	public virtual void ActionUp()
 	{
 		{
-			var pressed = btn;
-			switch (pressed)
+			switch (btn)
 			{
 				case Status.Next:
 				{
