@@ -31,10 +31,9 @@ public class mainmenu : MonoBehaviour
 	public virtual void Start()
 	{
 		is_btn_press = false;
-		var total_doller = PlayerPrefs.GetInt("total_doller");
 		if (btn == Status.Setting)
 		{
-			text_total_doller.text = string.Empty + total_doller + "$";
+			text_total_doller.text = string.Empty + PlayerPrefs.GetInt("total_doller") + "$";
 		}
 		// These values get their defaults only when missing, so the saved choices are kept and
 		// the auto/manual check below shows the saved mode.
