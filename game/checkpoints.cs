@@ -33,15 +33,16 @@ public class checkpoints : MonoBehaviour
 		{
 			playerTransform = GameObject.FindGameObjectWithTag("Player").transform;
 		}
+		var checkPointArray = ((CarCheckpoint)playerTransform.GetComponent(typeof(CarCheckpoint))).checkPointArray;
 		// Only the checkpoint expected next counts, so a repeated or skipped one changes nothing.
-		if (transform != ((CarCheckpoint)playerTransform.GetComponent(typeof(CarCheckpoint))).checkPointArray[CarCheckpoint.currentCheckpoint])
+		if (transform != checkPointArray[CarCheckpoint.currentCheckpoint])
 		{
 			return;
 		}
 		// Advances until the last checkpoint. Passing the last one wraps back to 0. The lap
 		// counter increments when leaving checkpoint 0, so currentLap runs one ahead of laps
 		// completed.
-		if (CarCheckpoint.currentCheckpoint + 1 < ((CarCheckpoint)playerTransform.GetComponent(typeof(CarCheckpoint))).checkPointArray.Length)
+		if (CarCheckpoint.currentCheckpoint + 1 < checkPointArray.Length)
 		{
 			if (CarCheckpoint.currentCheckpoint == 0)
 			{
